@@ -11,7 +11,7 @@ namespace CaslSmBios
     /// <description>Command class.</description>
     /// </summary>
     /// <remarks>Core elements</remarks>
-    class CommandInformation : hpCasl.Command
+    public class CommandInformation : hpCasl.Command
     {
         #region Variable Declaration
 
@@ -591,6 +591,11 @@ namespace CaslSmBios
 
             m_propertyGetList.Add(new Property("Platform.UMAMemory",                     //sPropertyName
                                                         typeof(System.UInt32),          //tPropertyType
+                                                        "InformationOnBoardDev", //sHandlerName
+                                                        false));                        //blIO
+
+            m_propertyGetList.Add(new Property("Platform.UMAMemoryStr",                  //sPropertyName
+                                                        typeof(System.String),          //tPropertyType
                                                         "InformationOnBoardDev", //sHandlerName
                                                         false));                        //blIO
 

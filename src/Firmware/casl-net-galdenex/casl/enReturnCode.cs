@@ -1,0 +1,13 @@
+namespace hpCasl
+{
+    /// <summary>
+    /// <description>Result of a command.</description>
+    /// </summary>
+    public enum enReturnCode
+    {
+        Success,
+        Fail,
+        Error,
+        UnknownCommand
+    }
+}

@@ -34,7 +34,7 @@ namespace hpCasl
         /// <description>Answers a property through the handler that its Property names.</description>
         /// <param name="sCommandName">Property name</param>
         /// <param name="dataOut">Data Out</param>
-        /// <returns>enReturnCode</returns>"
+        /// <returns>enReturnCode</returns>
         /// </summary>
         public enReturnCode Get(string sCommandName, out object dataOut)
         {

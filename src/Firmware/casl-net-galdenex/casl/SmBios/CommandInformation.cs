@@ -169,14 +169,12 @@ namespace CaslSmBios
                             int indVer = m_smBIOSInfoType0.sBIOSVersion.IndexOf("Ver.");
                             if (indVer > 0)
                             {
-                                string stmp = m_smBIOSInfoType0.sBIOSVersion.Substring(indVer + 4);
-                                dataOut = stmp.Trim();
+                                dataOut = m_smBIOSInfoType0.sBIOSVersion.Substring(indVer + 4).Trim();
                             }
                             else
                             {
-                                int charReplace = m_smBIOSInfoType0.sBIOSVersion.IndexOf(" ");
-                                string stmp = charReplace >= 0 ? m_smBIOSInfoType0.sBIOSVersion.Substring(charReplace) : m_smBIOSInfoType0.sBIOSVersion;
-                                dataOut = stmp.Trim();
+                                int indSpace = m_smBIOSInfoType0.sBIOSVersion.IndexOf(" ");
+                                dataOut = (indSpace >= 0 ? m_smBIOSInfoType0.sBIOSVersion.Substring(indSpace) : m_smBIOSInfoType0.sBIOSVersion).Trim();
                             }
                         }
                         break;
